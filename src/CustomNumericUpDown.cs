@@ -1942,6 +1942,8 @@ namespace CustomNumericUpDown
 			this.menuSep2 = new MenuItem();
 			this.menuSep2.Index = 7;
 			this.menuSep2.OwnerDraw = true;
+			this.menuSep2.DrawItem += new DrawItemEventHandler(this.MenuDrawItem);
+			this.menuSep2.MeasureItem += new MeasureItemEventHandler(this.MenuMeasureItem);
 			this.menuSep2.Text = "-";
 			this.menuSelectAll = new MenuItem();
 			this.menuSelectAll.Index = 8;
@@ -1961,6 +1963,8 @@ namespace CustomNumericUpDown
 			this.ContextMenu.MenuItems.Add(menuCopy);
 			this.ContextMenu.MenuItems.Add(menuPaste);
 			this.ContextMenu.MenuItems.Add(this.menuDelete);
+			this.ContextMenu.MenuItems.Add(this.menuSep2);
+			this.ContextMenu.MenuItems.Add(this.menuSelectAll);
 			this.ContextMenu.Popup += new System.EventHandler(this.ContextMenuPopup);
 		}
 
@@ -2101,7 +2105,8 @@ namespace CustomNumericUpDown
 			}
 
 			//Disable the paste if clipboard is empty
-			string buffer = (string)Clipboard.GetDataObject().GetData(DataFormats.UnicodeText, true);
+			IDataObject clipboardData = Clipboard.GetDataObject();
+			string buffer = (clipboardData == null) ? null : (string)clipboardData.GetData(DataFormats.UnicodeText, true);
 			if (IsNullOrEmpty (buffer))
 			{
 				menuPaste.Enabled = false;
