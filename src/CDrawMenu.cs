@@ -20,9 +20,11 @@ namespace CustomNumericUpDown
 		//Space between the text and its shortcut
 		private const int SHORTCUT_GAP = 16;
 
+		//SystemInformation.MenuFont makes a new font on every call, so one is kept for all items
+		private static readonly Font menuFont = SystemInformation.MenuFont;
+
 		private MenuItem menuItem;
 		private Graphics graphics;
-		private Font menuFont;
 
 		/// <summary>
 		/// constructor
@@ -33,7 +35,6 @@ namespace CustomNumericUpDown
 		{
 			this.menuItem = menuItem;
 			this.graphics = graphics;
-			this.menuFont = SystemInformation.MenuFont;
 		}
 
 		/// <summary>
@@ -94,11 +95,11 @@ namespace CustomNumericUpDown
 			using (StringFormat format = this.CreateFormat())
 			using (Brush brush = new SolidBrush(textColor))
 			{
-				this.graphics.DrawString(this.menuItem.Text, this.menuFont, brush, textBounds, format);
+				this.graphics.DrawString(this.menuItem.Text, menuFont, brush, textBounds, format);
 				if (this.HasShortcut())
 				{
 					format.Alignment = StringAlignment.Far;
-					this.graphics.DrawString(this.GetShortcutText(), this.menuFont, brush, textBounds, format);
+					this.graphics.DrawString(this.GetShortcutText(), menuFont, brush, textBounds, format);
 				}
 			}
 		}
@@ -142,7 +143,7 @@ namespace CustomNumericUpDown
 		{
 			using (StringFormat format = this.CreateFormat())
 			{
-				return this.graphics.MeasureString(text, this.menuFont, PointF.Empty, format);
+				return this.graphics.MeasureString(text, menuFont, PointF.Empty, format);
 			}
 		}
 
