@@ -729,8 +729,9 @@ namespace CustomNumericUpDown
 						validKeys = VALIDSTRING_HEX;
 					}
 
-					//Loop all the chars into the validString list. If invalid character is found, remove the char in the text box
-					if (txt!=null)
+					//Loop all the chars into the validString list. If invalid character is found, remove the char in the text box.
+					//The special display text, when it is the whole text, is left as it is.
+					if (txt!=null && !(this.HasSpecialDisplay && txt == this.SpecialDisplayText))
 					{
 						// Every occurrence of an invalid character is removed, not just the first.
 						// The text is then written back only if something was removed, which
@@ -1449,6 +1450,12 @@ namespace CustomNumericUpDown
 			validKeys = validKeys.Insert(0, localization.DecimalSeparator);
 			validKeys = validKeys.Insert(0, localization.GroupingSeparator);
 			validKeys = validKeys.Insert(0, BLANK_SPACE);
+
+			// The special display text is valid when it is the whole text.
+			if (this.HasSpecialDisplay && textString == this.SpecialDisplayText)
+			{
+				return hasError;
+			}
 
 			// Empty text is valid only when BlankAllowed. Otherwise it counts as an error.
 			if (textString == "")

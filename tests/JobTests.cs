@@ -98,13 +98,21 @@ namespace CustomNumericUpDownTests
 			u.ControlText = "45";
 			u.UpButton();
 			Assert.Equal("Half", u.ControlText);
-			u.StandardValue = "10";
-			u.LoadingValue = true;
+			u.UpButton();
+			Assert.Equal("55.0", u.ControlText);
 			u.FormattedValue = "Half";
-			u.LoadingValue = false;
 			Assert.Equal(50m, u.Value);
 			Assert.Equal("Half", u.ControlText);
 			Assert.Equal("Half", u.FormattedValue);
+			u.SpecialDisplay = "0";
+			u.SpecialDisplayText = "Off";
+			u.StandardValue = "0";
+			Assert.Equal("Off", u.ControlText);
+			u.DownButton();
+			Assert.Equal("100.0", u.ControlText);
+			u.ControlText = "";
+			u.UpButton();
+			Assert.Equal("Off", u.ControlText);
 		}
 
 		[Fact]
