@@ -1432,6 +1432,12 @@ namespace CustomNumericUpDown
 			string validKeys=null;
 			bool hasError = false;
 
+			// The special display text is valid when it is the whole text.
+			if (this.HasSpecialDisplay && textString == this.SpecialDisplayText)
+			{
+				return hasError;
+			}
+
 			//First get valid char lists based on hex/non-hex condition
 			if (!base.Hexadecimal)
 			{
@@ -1450,12 +1456,6 @@ namespace CustomNumericUpDown
 			validKeys = validKeys.Insert(0, localization.DecimalSeparator);
 			validKeys = validKeys.Insert(0, localization.GroupingSeparator);
 			validKeys = validKeys.Insert(0, BLANK_SPACE);
-
-			// The special display text is valid when it is the whole text.
-			if (this.HasSpecialDisplay && textString == this.SpecialDisplayText)
-			{
-				return hasError;
-			}
 
 			// Empty text is valid only when BlankAllowed. Otherwise it counts as an error.
 			if (textString == "")
