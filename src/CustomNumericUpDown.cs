@@ -628,14 +628,15 @@ namespace CustomNumericUpDown
 					}
 					else
 					{
-						cursorIndex = this.ControlText.IndexOf(this.EditControl.SelectedText);
+						cursorIndex = this.EditControl.SelectionStart;
 					}
 
 					//Remove the selected text
 					processedText = this.ControlText.Remove(cursorIndex, this.EditControl.SelectedText.Length);
 
 					//if maximum allowable input had already reached exceeded, ignore key input.
-					if (processedText.Length >= this.MaxInputLength)
+					//A limit of zero or less sets no limit, as in the text changed handler.
+					if (this.MaxInputLength > 0 && processedText.Length >= this.MaxInputLength)
 					{
 						e.Handled = true;
 					}
@@ -2242,17 +2243,20 @@ namespace CustomNumericUpDown
 		/// </summary>
 		private void InitCustomDisplayValue(string specialValue, ref CustomDisplayValue displayValue)
 		{
-			//If string is not null or empty, take it as a valid specification
+			//If string is not null or empty, take it as a valid specification; else the value is cleared
 			if (!this.IsNullOrEmpty(specialValue))
 			{
-				// IsEnabled is only ever set to true here, never reset to false.
 				displayValue.IsEnabled = true;
+			}
+			else
+			{
+				displayValue.IsEnabled = false;
 			}
 
 			displayValue.ValueString = specialValue;
 			// The display value is parsed with the same rules as standard text, so it must be an
 			// invariant number, or hexadecimal in hexadecimal mode.
-			displayValue.ValueNumber = this.ConvertToStandardDecimal(specialValue);
+			displayValue.ValueNumber = displayValue.IsEnabled ? this.ConvertToStandardDecimal(specialValue) : 0;
 		}
 
 		/// <summary>

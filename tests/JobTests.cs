@@ -55,6 +55,10 @@ namespace CustomNumericUpDownTests
 			Assert.Equal("100.0", u.ControlText);
 			u.Edit.Text = "4a2";
 			Assert.Equal("42", u.Edit.Text);
+			u.MaxInputLength = 0;
+			u.ControlText = "";
+			u.Type("123456789");
+			Assert.Equal("123456789", u.ControlText);
 		}
 
 		[Fact]
@@ -87,6 +91,10 @@ namespace CustomNumericUpDownTests
 			Assert.Equal(100m, u.Value);
 			Assert.Equal("\u221E", u.ControlText);
 			Assert.Equal(1, this.valueChanges);
+			u.Infinity = "";
+			u.ControlText = "5";
+			u.PressAltF12();
+			Assert.Equal("5", u.ControlText);
 		}
 
 		[Fact]
@@ -113,6 +121,9 @@ namespace CustomNumericUpDownTests
 			u.ControlText = "";
 			u.UpButton();
 			Assert.Equal("Off", u.ControlText);
+			u.SpecialDisplay = "";
+			u.StandardValue = "0";
+			Assert.Equal("0.0", u.ControlText);
 		}
 
 		[Fact]
