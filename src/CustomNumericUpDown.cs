@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using System.Globalization;
-using CustomNumericUpDown;
 
 namespace CustomNumericUpDown
 {
@@ -98,7 +97,7 @@ namespace CustomNumericUpDown
 			this.numberFormatInfo.PositiveInfinitySymbol = INFINITY_SYMBOL;
 			// The infinity symbol is registered as the infinity text and added to both valid
 			// character lists so it can be typed or pasted.
-			this.InfinityText = (this.numberFormatInfo.PositiveInfinitySymbol);
+			this.InfinityText = this.numberFormatInfo.PositiveInfinitySymbol;
 			decimalNumbers += this.numberFormatInfo.PositiveInfinitySymbol;
 			this.validString += this.numberFormatInfo.PositiveInfinitySymbol;
 
@@ -194,7 +193,7 @@ namespace CustomNumericUpDown
 			// This relies on UpDownBase placing its text box as the second child control, after
 			// the up/down buttons. Changing the child order breaks every text access in this
 			// class.
-			get { return (TextBox) (this.Controls[1]); }
+			get { return (TextBox)this.Controls[1]; }
 		}
 
 		/// <summary>
@@ -883,7 +882,7 @@ namespace CustomNumericUpDown
 					{
 						// When infinity is Minimum, the lowest finite value is one increment above
 						// it, so a blank is never committed as the infinity value.
-						outputValue = base.Minimum + base.Increment;;
+						outputValue = base.Minimum + base.Increment;
 					}
 					else
 					{
@@ -893,7 +892,7 @@ namespace CustomNumericUpDown
 				case UP_PRESS:
 					if (this.HasInfinity && this.InfinityValue == this.Minimum)
 					{
-						outputValue = base.Minimum + base.Increment;;
+						outputValue = base.Minimum + base.Increment;
 					}
 					else
 					{
@@ -2149,7 +2148,7 @@ namespace CustomNumericUpDown
 			MenuItem menuItem = (MenuItem)sender;
 			CDrawMenu drawMenu = new CDrawMenu(menuItem, e.Graphics);
 			// The Selected state bit decides the highlight for both background and text.
-			bool selected = (((int)e.State & (int)DrawItemState.Selected) > 0);
+			bool selected = ((e.State & DrawItemState.Selected) > 0);
 
 			drawMenu.DrawBackground(e.Bounds, selected);
 			if (drawMenu.IsSeperator())
