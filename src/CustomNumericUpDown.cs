@@ -463,8 +463,7 @@ namespace CustomNumericUpDown
 				this.valueChanged = false;
 				this.CanUndoText = false;
 				//First we will work on blank detection and infinity value
-				string blankVerifiedText = this.ControlText;
-				blankVerifiedText = RemoveExtraCharacters(blankVerifiedText);
+				string blankVerifiedText = RemoveExtraCharacters(this.ControlText);
 
 				// Text containing only signs, separators or spaces counts as blank. Example:
 				// "(-.)" is treated as blank for stepping.
@@ -522,8 +521,7 @@ namespace CustomNumericUpDown
 				this.CanUndoText = false;
 
 				//First we will work on blank detection and infinity value
-				string blankVerifiedText = this.ControlText;
-				blankVerifiedText = RemoveExtraCharacters(blankVerifiedText);
+				string blankVerifiedText = RemoveExtraCharacters(this.ControlText);
 
 				if (blankVerifiedText.Trim() == string.Empty)
 				{
@@ -620,15 +618,8 @@ namespace CustomNumericUpDown
 					// is not used.
 					validKeys = validKeys.Insert(0, BLANK_SPACE);
 
-					//Identity the cursor location
-					if (this.EditControl.SelectedText=="")
-					{
-						cursorIndex = this.EditControl.SelectionStart;
-					}
-					else
-					{
-						cursorIndex = this.EditControl.SelectionStart;
-					}
+					//Identify the cursor location
+					cursorIndex = this.EditControl.SelectionStart;
 
 					//Remove the selected text
 					processedText = this.ControlText.Remove(cursorIndex, this.EditControl.SelectedText.Length);
@@ -736,8 +727,7 @@ namespace CustomNumericUpDown
 						// Every occurrence of an invalid character is removed, not just the first.
 						// The text is then written back only if something was removed, which
 						// avoids a needless extra TextChanged.
-						Array charArray = txt.ToCharArray();
-						foreach (char c in charArray)
+						foreach (char c in txt.ToCharArray())
 						{
 							if (validKeys.IndexOf(Char.ToString(c))==-1)
 							{
@@ -816,8 +806,7 @@ namespace CustomNumericUpDown
 				if (this.TextModified)
 				{
 					//Remove extra chars to determine if the text is empty
-					string blankVerifiedText = this.ControlText;
-					blankVerifiedText = RemoveExtraCharacters(blankVerifiedText);
+					string blankVerifiedText = RemoveExtraCharacters(this.ControlText);
 
 					//Detect blank
 					if (blankVerifiedText.Equals(""))
@@ -1473,8 +1462,7 @@ namespace CustomNumericUpDown
 				//Next, loop the each char of the text to detect if there is any invalid character.
 				if (textString!=null)
 				{
-					Array charArray = textString.ToCharArray();
-					foreach (char c in charArray)
+					foreach (char c in textString.ToCharArray())
 					{
 						if (validKeys.IndexOf(Char.ToString(c))==-1)
 						{
@@ -1591,8 +1579,7 @@ namespace CustomNumericUpDown
 			{
 				//If a key with an infinite value is entered and infinity is set, convert key to infinity
 				
-				Keys key = keyData;
-				switch(key)
+				switch(keyData)
 				{			//alt+F12
 					case Keys.Alt | Keys.F12:
 						if (this.HasInfinity)
@@ -1701,7 +1688,6 @@ namespace CustomNumericUpDown
 		private decimal ConvertToFormatDecimal(string formatText)
 		{
 			decimal standardNumber = 0;
-			string standardText = formatText;
 
 			//The text is not valid if it is not in system culture(treat infinity value as special case)
 			if (this.HasInfinity && formatText == InfinityText)
@@ -1718,17 +1704,17 @@ namespace CustomNumericUpDown
 				{
 					// Parsing uses the culture format without grouping and without whitespace
 					// flags. Failed text is retried once with spaces stripped.
-					standardNumber = decimal.Parse(standardText, GetNumberFlags(), numberFormatInfo);
+					standardNumber = decimal.Parse(formatText, GetNumberFlags(), numberFormatInfo);
 				}
 				catch
 				{
-					standardNumber = decimal.Parse(RemoveBlankCharacters(standardText), GetNumberFlags(), numberFormatInfo);
+					standardNumber = decimal.Parse(RemoveBlankCharacters(formatText), GetNumberFlags(), numberFormatInfo);
 				}
 			}
 			else
 			{
 				//get the converted number
-				standardNumber = Convert.ToInt32(standardText, 16);
+				standardNumber = Convert.ToInt32(formatText, 16);
 			}
 			return standardNumber;
 		}
@@ -1798,8 +1784,7 @@ namespace CustomNumericUpDown
 		{
 			//Remove grouping separator for API set to accept the value
 			decimal standardNumber = 0;
-			string tempStandardText = standardText;
-			tempStandardText = RemoveBlankCharacters(tempStandardText);
+			string tempStandardText = RemoveBlankCharacters(standardText);
 
 			//The text is not valid if it is not in system culture (treat infinity value as special case)
 			if (this.HasInfinity && standardText == InfinityText)
@@ -2157,8 +2142,7 @@ namespace CustomNumericUpDown
 			}
 			else
 			{
-				ImageList ImageList = null;
-				drawMenu.DrawMenu(e.Bounds, selected, false ,ImageList);
+				drawMenu.DrawMenu(e.Bounds, selected, false, null);
 			} //if menu isn't sepeator
 		}  //end of DrawItem event for Menu
 
@@ -2312,9 +2296,7 @@ namespace CustomNumericUpDown
 		/// </summary>
 		private string RemoveDecimalSeparator(string inputText)
 		{
-			string tempText = inputText;
-			tempText = tempText.Replace(localization.DecimalSeparator,NULLSPACE);
-			return tempText;
+			return inputText.Replace(localization.DecimalSeparator,NULLSPACE);
 		}
 
 		/// <summary>
@@ -2334,9 +2316,7 @@ namespace CustomNumericUpDown
 		/// </summary>
 		private string RemoveBlankCharacters(string inputText)
 		{
-			string tempText = inputText;
-			tempText = tempText.Replace(BLANK_SPACE,NULLSPACE);
-			return tempText;
+			return inputText.Replace(BLANK_SPACE,NULLSPACE);
 		}
 
 		/// <summary>
