@@ -1586,14 +1586,14 @@ namespace CustomNumericUpDown
 						{
 							try
 							{
-								string tempFormat = string.Empty;
+								string previousClipboardText = string.Empty;
 
 								//we can't just get the clip board content and paste the string because we need to adjust the grouping separator too.
-								IDataObject iData = Clipboard.GetDataObject();
-								if (iData != null && iData.GetDataPresent(DataFormats.Text, false) && (((string)iData.GetData(DataFormats.Text, true)) != null)
-									&& (((string)iData.GetData(DataFormats.Text, true)) != string.Empty))
+								IDataObject clipboardData = Clipboard.GetDataObject();
+								if (clipboardData != null && clipboardData.GetDataPresent(DataFormats.Text, false) && (((string)clipboardData.GetData(DataFormats.Text, true)) != null)
+									&& (((string)clipboardData.GetData(DataFormats.Text, true)) != string.Empty))
 								{
-									tempFormat =(string)iData.GetData(DataFormats.Text, false);
+									previousClipboardText =(string)clipboardData.GetData(DataFormats.Text, false);
 								}
 							
 								Clipboard.SetDataObject(this.InfinityText, false);
@@ -1603,9 +1603,9 @@ namespace CustomNumericUpDown
 								this.EditControl.Paste();
 
 								//set back to previous clipboard content
-								if (!tempFormat.Equals(string.Empty))
+								if (!previousClipboardText.Equals(string.Empty))
 								{
-									Clipboard.SetDataObject(tempFormat, true);
+									Clipboard.SetDataObject(previousClipboardText, true);
 								}
 							}
 							catch
