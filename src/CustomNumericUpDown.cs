@@ -2227,14 +2227,7 @@ namespace CustomNumericUpDown
 		private void InitCustomDisplayValue(string specialValue, ref CustomDisplayValue displayValue)
 		{
 			//If string is not null or empty, take it as a valid specification; else the value is cleared
-			if (!this.IsNullOrEmpty(specialValue))
-			{
-				displayValue.IsEnabled = true;
-			}
-			else
-			{
-				displayValue.IsEnabled = false;
-			}
+			displayValue.IsEnabled = !this.IsNullOrEmpty(specialValue);
 
 			displayValue.ValueString = specialValue;
 			// The display value is parsed with the same rules as standard text, so it must be an
